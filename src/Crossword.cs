@@ -1349,7 +1349,6 @@ namespace puzzle_generator
 
                 y += myFieldBorderSize + myFieldHeight;
             }
-            g.DrawImage(bmp, 0, 0);
         }
 
         /// <summary>
