@@ -1,0 +1,7 @@
+namespace puzzle_generator
+{
+    public enum PuzzleType
+    {
+        Crossword
+    }
+}
