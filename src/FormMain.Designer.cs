@@ -799,8 +799,8 @@ namespace puzzle_generator
         internal System.Windows.Forms.NumericUpDown numericUpDownWidth;
         private System.Windows.Forms.Label labelHeight;
         internal System.Windows.Forms.NumericUpDown numericUpDownHeight;
-        internal System.Windows.Forms.CheckBox checkBoxRejectLonelyWords;
-        internal System.Windows.Forms.CheckBox checkBoxRequireEmptySpace;
+        private System.Windows.Forms.CheckBox checkBoxRejectLonelyWords;
+        private System.Windows.Forms.CheckBox checkBoxRequireEmptySpace;
         internal System.Windows.Forms.Button buttonGenerate;
         private System.Windows.Forms.GroupBox groupBoxWords;
         internal System.Windows.Forms.CheckBox checkBoxShowLetters;
@@ -821,8 +821,8 @@ namespace puzzle_generator
         internal System.Windows.Forms.NumericUpDown numericUpDownImageHeight;
         private System.Windows.Forms.Label labelImageSizeMode;
         internal System.Windows.Forms.ComboBox comboBoxImageSizeMode;
-        internal System.Windows.Forms.CheckBox checkBoxFillBackground;
-        internal System.Windows.Forms.CheckBox checkBoxDrawBorder;
+        private System.Windows.Forms.CheckBox checkBoxFillBackground;
+        private System.Windows.Forms.CheckBox checkBoxDrawBorder;
         private System.Windows.Forms.Button buttonAddImage;
         internal System.Windows.Forms.Button buttonRemoveImage;
         internal System.Windows.Forms.ListBox listBoxImageBoxes;
