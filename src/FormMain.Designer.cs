@@ -87,6 +87,7 @@ namespace puzzle_generator
             this.saveFileDialogImages = new System.Windows.Forms.SaveFileDialog();
             this.saveFileDialogDocx = new System.Windows.Forms.SaveFileDialog();
             this.printDocumentPuzzle = new System.Drawing.Printing.PrintDocument();
+            this.printDocumentPreview = new System.Drawing.Printing.PrintDocument();
             this.printDialogPuzzle = new System.Windows.Forms.PrintDialog();
             this.printPreviewDialogPuzzle = new System.Windows.Forms.PrintPreviewDialog();
             this.menuStripMain.SuspendLayout();
@@ -727,6 +728,11 @@ namespace puzzle_generator
             this.printDocumentPuzzle.BeginPrint += new System.Drawing.Printing.PrintEventHandler(this.printDocumentPuzzle_BeginPrint);
             this.printDocumentPuzzle.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.printDocumentPuzzle_PrintPage);
             // 
+            // printDocumentPreview
+            // 
+            this.printDocumentPreview.BeginPrint += new System.Drawing.Printing.PrintEventHandler(this.printDocumentPuzzle_BeginPrint);
+            this.printDocumentPreview.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.printDocumentPuzzle_PrintPage);
+            // 
             // printDialogPuzzle
             // 
             this.printDialogPuzzle.Document = this.printDocumentPuzzle;
@@ -735,7 +741,7 @@ namespace puzzle_generator
             // printPreviewDialogPuzzle
             // 
             this.printPreviewDialogPuzzle.ClientSize = new System.Drawing.Size(800, 600);
-            this.printPreviewDialogPuzzle.Document = this.printDocumentPuzzle;
+            this.printPreviewDialogPuzzle.Document = this.printDocumentPreview;
             this.printPreviewDialogPuzzle.Name = "printPreviewDialogPuzzle";
             this.printPreviewDialogPuzzle.Visible = false;
             // 
@@ -840,6 +846,7 @@ namespace puzzle_generator
         private System.Windows.Forms.SaveFileDialog saveFileDialogImages;
         private System.Windows.Forms.SaveFileDialog saveFileDialogDocx;
         private System.Drawing.Printing.PrintDocument printDocumentPuzzle;
+        private System.Drawing.Printing.PrintDocument printDocumentPreview;
         private System.Windows.Forms.PrintDialog printDialogPuzzle;
         private System.Windows.Forms.PrintPreviewDialog printPreviewDialogPuzzle;
     }
