@@ -1280,6 +1280,8 @@ namespace puzzle_generator
 
                 y += myFieldBorderSize + myFieldHeight;
             }
+            gt.Dispose();
+            shadowBrush.Dispose();
 
             // The blur is done by shrinking the shadow bitmap by the blur size and stretching it
             // back with bicubic filtering. Example: 539 px wide with a 4 px blur gives a 135 px
@@ -1290,9 +1292,12 @@ namespace puzzle_generator
                 Graphics gtNew = System.Drawing.Graphics.FromImage(mbmpNew);
                 gtNew.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                 gtNew.DrawImage(bmp, 0, 0, mbmpNew.Width, mbmpNew.Height);
+                gtNew.Dispose();
+                bmp.Dispose();
                 bmp = mbmpNew;
             }
             g.DrawImage(bmp, 0, 0, myPixelWidth, myPixelHeight);
+            bmp.Dispose();
             }
             catch(Exception)
             {
@@ -1793,9 +1798,9 @@ namespace puzzle_generator
         }
 
         /// <summary>
-        /// Builds the solution-word strip: an optional title, then one numbered box per
-        /// non-whitespace character. Whitespace keeps its slot as an empty gap. All sizes are at 96
-        /// dpi and scaled to Dpi.
+        /// Builds the solution-word strip: an optional title, then one numbered box per character
+        /// that UpdateSolutionText numbers. Whitespace and visible characters keep their slot as an
+        /// empty gap. All sizes are at 96 dpi and scaled to Dpi.
         /// </summary>
         private Bitmap DrawExtraInfo(string solutionText, bool showTitle)
         {
@@ -1884,7 +1889,7 @@ namespace puzzle_generator
             {
                 char c = solutionText[i];
 
-                if (!Char.IsWhiteSpace(c))
+                if (!IsVisibleCharacterOrWhitespace(Char.ToUpper(c)))
                 {
                     ig.DrawRectangle(pen, rField.X, rField.Y, rField.Width, rField.Height);
                     ig.DrawString(usedNum.ToString(), scaledInfoFont, brushFont, rField.X + pixFontX, rField.Y + pixFontX);

@@ -146,7 +146,7 @@ namespace puzzle_generator
                     {
                         File.Delete(fileName);
                     }
-                    catch (IOException ioe)
+                    catch (Exception ioe) when (ioe is IOException || ioe is UnauthorizedAccessException)
                     {
                         MessageBox.Show(ioe.Message.ToString(), "I/O Error:", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
@@ -56,6 +57,30 @@ namespace puzzle_generator.Tests
                 Assert.Equal(lines, File.ReadAllLines(Path.Combine(folder, "print_extra.csv")));
                 // The preview keeps its own resolution.
                 Assert.Equal(96f, crossword.Dpi);
+
+                // A hyphen stays visible in the grid and takes no number, so the strip leaves it a
+                // gap as it does a space.
+                form.textBoxSolutionText.Text = "PEAR PLUM";
+                form.ExportImages(Path.Combine(folder, "space.png"));
+                form.textBoxSolutionText.Text = "PEAR-PLUM";
+                form.ExportImages(Path.Combine(folder, "hyphen.png"));
+                using (Image space = Image.FromFile(Path.Combine(folder, "space_extra.png")))
+                using (Image hyphen = Image.FromFile(Path.Combine(folder, "hyphen_extra.png")))
+                    Assert.Equal(TestSupport.Pixels(space), TestSupport.Pixels(hyphen));
+
+                // An existing file that cannot be deleted is reported and skipped; the rest is written.
+                string locked = Path.Combine(folder, "locked.png");
+                File.WriteAllText(locked, "");
+                Process.Start("chattr", "+i " + locked).WaitForExit();
+                try
+                {
+                    TestSupport.ConfirmMessageBoxes(() => form.ExportImages(locked));
+                    Assert.True(File.Exists(Path.Combine(folder, "locked_solution.png")));
+                }
+                finally
+                {
+                    Process.Start("chattr", "-i " + locked).WaitForExit();
+                }
             }
         }
 

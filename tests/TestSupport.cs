@@ -1,7 +1,10 @@
+using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 using Xunit;
 
 // The puzzle and the registration are static in Program, and the windows share one display.
@@ -38,6 +41,23 @@ namespace puzzle_generator.Tests
             form.textBoxWords.Text = entries;
             form.buttonGenerate.PerformClick();
             return form;
+        }
+
+        /// <summary>
+        /// Runs the action while a timer answers OK to each message box that it opens.
+        /// </summary>
+        internal static void ConfirmMessageBoxes(Action action)
+        {
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                        form.DialogResult = DialogResult.OK;
+                };
+                timer.Start();
+                action();
+            }
         }
 
         internal static string NewFolder()
