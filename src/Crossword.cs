@@ -1143,26 +1143,25 @@ namespace puzzle_generator
 
         /// <summary>
         /// Crops src to the aspect ratio of dst and centres the crop. The image then fills dst
-        /// without distortion. Inside this method the local names are swapped: dstRatio is src's
-        /// ratio and srcRatio is dst's. Example: src 200x100 into dst 50x50: width 100, height 100,
-        /// src.X moves by 50.
+        /// without distortion. Example: src 200x100 into dst 50x50: width 100, height 100, src.X
+        /// moves by 50.
         /// </summary>
         public void ScaleAutoRect(ref RectangleF dst, ref RectangleF src)
         {
-            float dstRatio = src.Width / src.Height;
-            float srcRatio = dst.Width / dst.Height;
+            float srcRatio = src.Width / src.Height;
+            float dstRatio = dst.Width / dst.Height;
             float width;
             float height;
 
-            if (dstRatio > srcRatio)
+            if (srcRatio > dstRatio)
             {
-                width = src.Height * srcRatio;
+                width = src.Height * dstRatio;
                 height = src.Height;
                 src.X += 0.5f * (src.Width - width);
             }
             else
             {
-                height = src.Width / srcRatio;
+                height = src.Width / dstRatio;
                 width = src.Width;
                 src.Y += 0.5f * (src.Height - height);
             }
@@ -1178,21 +1177,21 @@ namespace puzzle_generator
         /// </summary>
         public void ScaleZoomRect(ref RectangleF dst, ref RectangleF src)
         {
-            float dstRatio = src.Width / src.Height;
-            float srcRatio = dst.Width / dst.Height;
+            float srcRatio = src.Width / src.Height;
+            float dstRatio = dst.Width / dst.Height;
             float width;
             float height;
 
-            if (dstRatio > srcRatio)
+            if (srcRatio > dstRatio)
             {
                 width = dst.Width;
-                height = dst.Width / dstRatio;
+                height = dst.Width / srcRatio;
                 dst.Y += 0.5f * (dst.Height - height);
             }
             else
             {
                 height = dst.Height;
-                width = dst.Height * dstRatio;
+                width = dst.Height * srcRatio;
                 dst.X += 0.5f * (dst.Width - width);
             }
 
