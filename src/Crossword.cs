@@ -14,8 +14,8 @@ namespace puzzle_generator
     [Serializable]
     public class Crossword : PuzzleBase
     {
-        private const float arrowScale1 = 0.14f;
-        private const float arrowScale2 = 0.3f;    
+        private const float arrowHalfWidthScale = 0.14f;
+        private const float arrowLengthScale = 0.3f;    
 
         private CrosswordFieldType[,] field;    	       
         public List<ImageBox> ImageBoxList;
@@ -1287,13 +1287,13 @@ namespace puzzle_generator
             // intermediate.
             if (shadowPix > 0)
             {
-                Bitmap mbmpNew = new Bitmap((int)Math.Round(myPixelWidth / shadowPix), (int)Math.Round(myPixelHeight / shadowPix), g);
-                Graphics gtNew = System.Drawing.Graphics.FromImage(mbmpNew);
+                Bitmap bmpNew = new Bitmap((int)Math.Round(myPixelWidth / shadowPix), (int)Math.Round(myPixelHeight / shadowPix), g);
+                Graphics gtNew = System.Drawing.Graphics.FromImage(bmpNew);
                 gtNew.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-                gtNew.DrawImage(bmp, 0, 0, mbmpNew.Width, mbmpNew.Height);
+                gtNew.DrawImage(bmp, 0, 0, bmpNew.Width, bmpNew.Height);
                 gtNew.Dispose();
                 bmp.Dispose();
-                bmp = mbmpNew;
+                bmp = bmpNew;
             }
             g.DrawImage(bmp, 0, 0, myPixelWidth, myPixelHeight);
             bmp.Dispose();
@@ -1368,13 +1368,12 @@ namespace puzzle_generator
             Brush numArrowBrush = new SolidBrush(NumFieldArrowColor);
             // The stem width scales with field width. Example: a 32 px field gives 0.14*32*0.4 ≈
             // 1.8 px.
-            float arrowPenSize = arrowScale1 * myFieldWidth * 0.4f;
+            float arrowPenSize = arrowHalfWidthScale * myFieldWidth * 0.4f;
             Pen numArrowPen = new Pen(NumFieldArrowColor, arrowPenSize);
 
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
 
-            PointF p0 = new PointF(0, 0), p1 = new PointF(0, 0), p2 = new PointF(0, 0);
-            PointF[] arrow = { p0, p1, p2 };
+            PointF[] arrow = new PointF[3];
 
             y = myBorderSize;
 
@@ -1399,12 +1398,12 @@ namespace puzzle_generator
                             // edge.
                             case CrosswordArrowType.HorizontalUp:
                                 {
-                                    arrow[0].X = x + myFieldBorderSize + arrowScale1 * myFieldWidth;
-                                    arrow[1].X = arrow[0].X + arrowScale2 * myFieldWidth;
+                                    arrow[0].X = x + myFieldBorderSize + arrowHalfWidthScale * myFieldWidth;
+                                    arrow[1].X = arrow[0].X + arrowLengthScale * myFieldWidth;
                                     arrow[2].X = arrow[0].X;
                                     arrow[1].Y = y - myFieldBorderSize - arrowScale * myFieldHeight;
-                                    arrow[0].Y = arrow[1].Y - arrowScale1 * myFieldHeight;
-                                    arrow[2].Y = arrow[1].Y + arrowScale1 * myFieldHeight;
+                                    arrow[0].Y = arrow[1].Y - arrowHalfWidthScale * myFieldHeight;
+                                    arrow[2].Y = arrow[1].Y + arrowHalfWidthScale * myFieldHeight;
 
                                     g.FillPolygon(numArrowBrush, arrow);
                                     g.DrawLine(numArrowPen, arrow[0].X + arrowPenSizeHalf, y, arrow[0].X + arrowPenSizeHalf, 
@@ -1415,11 +1414,11 @@ namespace puzzle_generator
                             case CrosswordArrowType.HorizontalRight:
                                 {
                                     arrow[0].X = x + myFieldBorderSize + myFieldWidth;
-                                    arrow[1].X = arrow[0].X + arrowScale2 * myFieldWidth;
+                                    arrow[1].X = arrow[0].X + arrowLengthScale * myFieldWidth;
                                     arrow[2].X = arrow[0].X;
                                     arrow[1].Y = y + myFieldBorderSize + 0.5f * myFieldHeight;
-                                    arrow[0].Y = arrow[1].Y - arrowScale1 * myFieldHeight;
-                                    arrow[2].Y = arrow[1].Y + arrowScale1 * myFieldHeight;
+                                    arrow[0].Y = arrow[1].Y - arrowHalfWidthScale * myFieldHeight;
+                                    arrow[2].Y = arrow[1].Y + arrowHalfWidthScale * myFieldHeight;
 
                                     g.FillPolygon(numArrowBrush, arrow);
 
@@ -1429,12 +1428,12 @@ namespace puzzle_generator
                             // bottom edge down to the tip.
                             case CrosswordArrowType.HorizontalDown:
                                 {
-                                    arrow[0].X = x + myFieldBorderSize + arrowScale1 * myFieldWidth;
-                                    arrow[1].X = arrow[0].X + arrowScale2 * myFieldWidth;
+                                    arrow[0].X = x + myFieldBorderSize + arrowHalfWidthScale * myFieldWidth;
+                                    arrow[1].X = arrow[0].X + arrowLengthScale * myFieldWidth;
                                     arrow[2].X = arrow[0].X;
                                     arrow[1].Y = y + 2.0f * myFieldBorderSize + myFieldHeight + arrowScale * myFieldHeight;
-                                    arrow[0].Y = arrow[1].Y - arrowScale1 * myFieldHeight;
-                                    arrow[2].Y = arrow[1].Y + arrowScale1 * myFieldHeight;
+                                    arrow[0].Y = arrow[1].Y - arrowHalfWidthScale * myFieldHeight;
+                                    arrow[2].Y = arrow[1].Y + arrowHalfWidthScale * myFieldHeight;
 
                                     g.FillPolygon(numArrowBrush, arrow);
                                     g.DrawLine(numArrowPen, arrow[0].X + arrowPenSizeHalf, y + 2.0f * myFieldBorderSize + 
@@ -1447,10 +1446,10 @@ namespace puzzle_generator
                             case CrosswordArrowType.VerticalLeft:
                                 {
                                     arrow[1].X = x - myFieldBorderSize - arrowScale * myFieldWidth;
-                                    arrow[0].X = arrow[1].X - arrowScale1 * myFieldWidth;
-                                    arrow[2].X = arrow[1].X + arrowScale1 * myFieldWidth;
-                                    arrow[0].Y = y + myFieldBorderSize + arrowScale1 * myFieldHeight;
-                                    arrow[1].Y = arrow[0].Y + arrowScale2 * myFieldHeight;
+                                    arrow[0].X = arrow[1].X - arrowHalfWidthScale * myFieldWidth;
+                                    arrow[2].X = arrow[1].X + arrowHalfWidthScale * myFieldWidth;
+                                    arrow[0].Y = y + myFieldBorderSize + arrowHalfWidthScale * myFieldHeight;
+                                    arrow[1].Y = arrow[0].Y + arrowLengthScale * myFieldHeight;
                                     arrow[2].Y = arrow[0].Y;
 
                                     g.FillPolygon(numArrowBrush, arrow);
@@ -1461,10 +1460,10 @@ namespace puzzle_generator
                             case CrosswordArrowType.VerticalDown:
                                 {
                                     arrow[1].X = x + myFieldBorderSize + 0.5f * myFieldWidth;
-                                    arrow[0].X = arrow[1].X - arrowScale1 * myFieldWidth;
-                                    arrow[2].X = arrow[1].X + arrowScale1 * myFieldWidth;
+                                    arrow[0].X = arrow[1].X - arrowHalfWidthScale * myFieldWidth;
+                                    arrow[2].X = arrow[1].X + arrowHalfWidthScale * myFieldWidth;
                                     arrow[0].Y = y + myFieldBorderSize + myFieldHeight;
-                                    arrow[1].Y = arrow[0].Y + arrowScale2 * myFieldHeight;
+                                    arrow[1].Y = arrow[0].Y + arrowLengthScale * myFieldHeight;
                                     arrow[2].Y = arrow[0].Y;
 
                                     g.FillPolygon(numArrowBrush, arrow);
@@ -1476,10 +1475,10 @@ namespace puzzle_generator
                                     // The tip lies in the cell to the right, past one full field
                                     // and two borders, and points down into the vertical word.
                                     arrow[1].X = x + 2.0f * myFieldBorderSize + myFieldWidth + arrowScale * myFieldWidth;
-                                    arrow[0].X = arrow[1].X - arrowScale1 * myFieldWidth;
-                                    arrow[2].X = arrow[1].X + arrowScale1 * myFieldWidth;
-                                    arrow[0].Y = y + myFieldBorderSize + arrowScale1 * myFieldHeight;
-                                    arrow[1].Y = arrow[0].Y + arrowScale2 * myFieldHeight;
+                                    arrow[0].X = arrow[1].X - arrowHalfWidthScale * myFieldWidth;
+                                    arrow[2].X = arrow[1].X + arrowHalfWidthScale * myFieldWidth;
+                                    arrow[0].Y = y + myFieldBorderSize + arrowHalfWidthScale * myFieldHeight;
+                                    arrow[1].Y = arrow[0].Y + arrowLengthScale * myFieldHeight;
                                     arrow[2].Y = arrow[0].Y;
 
                                     g.FillPolygon(numArrowBrush, arrow);
@@ -1581,18 +1580,18 @@ namespace puzzle_generator
         private void DrawFieldSolutionNumbers(Graphics g, int myFieldWidth, int myFieldHeight, int myBorderSize,
             float myFieldBorderSize)
         {
-            float gap = (myFieldWidth * 0.05f);
-            float gap2 = (myFieldHeight * 0.05f);
+            float gapX = myFieldWidth * 0.05f;
+            float gapY = myFieldHeight * 0.05f;
             float circlePenSize = 1.2f; // pixels
             float circlePix = (float)Math.Round(circlePenSize / 96.0f * Dpi);
 
             // The circle is inset by 5% of the field and shifted by half the pen width, so the
             // stroke stays inside the cell.
-            RectangleF rFieldSrc = new RectangleF(gap - circlePix * 0.5f, gap2 - circlePix * 0.5f, myFieldWidth - gap * 2.0f,
-                myFieldHeight - gap2 * 2.0f);
+            RectangleF rFieldSrc = new RectangleF(gapX - circlePix * 0.5f, gapY - circlePix * 0.5f, myFieldWidth - gapX * 2.0f,
+                myFieldHeight - gapY * 2.0f);
             Bitmap bmpEllipse = new Bitmap(myFieldWidth, myFieldHeight, PixelFormat.Format32bppArgb);
             bmpEllipse.MakeTransparent();
-            Pen p1 = new Pen(SolutionCircleColor, circlePix);
+            Pen circlePen = new Pen(SolutionCircleColor, circlePix);
 
             Graphics g2 = Graphics.FromImage(bmpEllipse);
 
@@ -1605,7 +1604,7 @@ namespace puzzle_generator
             Region clipreg = new Region(rClip);
             g2.SetClip(clipreg, System.Drawing.Drawing2D.CombineMode.Exclude);
 
-            g2.DrawEllipse(p1, rFieldSrc);
+            g2.DrawEllipse(circlePen, rFieldSrc);
 
             g2.Dispose();
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
@@ -1621,8 +1620,8 @@ namespace puzzle_generator
 
             // The text rectangle is trimmed by one gap and aligned far/far, so the number sits in
             // the bottom-right corner inside the ring's opening.
-            rFieldSrc.Width = myFieldWidth - gap;
-            rFieldSrc.Height = myFieldHeight - gap2;
+            rFieldSrc.Width = myFieldWidth - gapX;
+            rFieldSrc.Height = myFieldHeight - gapY;
 
             float pixSolutionNumberFont = (float)Math.Round(SolutionNumberFont.Size / 96.0f * Dpi);
 
@@ -1731,12 +1730,12 @@ namespace puzzle_generator
         {
             Pen borderPen = new Pen(BorderColor, myBorderSize);
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
-            float border_half = myBorderSize * 0.5f;
+            float borderHalf = myBorderSize * 0.5f;
 
-            g.DrawLine(borderPen, 0, border_half, myPixelWidth, border_half);
-            g.DrawLine(borderPen, 0, myPixelHeight - border_half, myPixelWidth, myPixelHeight - border_half);
-            g.DrawLine(borderPen, border_half, 0, border_half, myPixelHeight);
-            g.DrawLine(borderPen, myPixelWidth - border_half, 0, myPixelWidth - border_half, myPixelHeight);
+            g.DrawLine(borderPen, 0, borderHalf, myPixelWidth, borderHalf);
+            g.DrawLine(borderPen, 0, myPixelHeight - borderHalf, myPixelWidth, myPixelHeight - borderHalf);
+            g.DrawLine(borderPen, borderHalf, 0, borderHalf, myPixelHeight);
+            g.DrawLine(borderPen, myPixelWidth - borderHalf, 0, myPixelWidth - borderHalf, myPixelHeight);
         }
 
         /// <summary>
