@@ -711,7 +711,7 @@ namespace puzzle_generator
                 wordsNumber = new int[words.Length];
                 wordsPosition = new Point[words.Length];
 
-                UInt32 wordIndex;
+                int wordIndex;
                 List<int> wordList = new List<int>(words.Length);
 
                 for (int i = 0; i < words.Length; i++)
@@ -723,16 +723,16 @@ namespace puzzle_generator
                 {
                     if (wordList.Count > r)
                     {
-                        wordIndex = (UInt32)wordList[wordList.Count - 1];
+                        wordIndex = wordList[wordList.Count - 1];
 
-                        if (InsertFirstWordHorizontal(words[wordIndex], (int)wordIndex))
+                        if (InsertFirstWordHorizontal(words[wordIndex], wordIndex))
                             wordList.RemoveAt(wordList.Count - 1);
 
                         // Reads the end of the list again. If the horizontal seed was not placed,
                         // this is the same word, now tried vertically.
-                        wordIndex = (UInt32)wordList[wordList.Count - 1];
+                        wordIndex = wordList[wordList.Count - 1];
 
-                        if (InsertFirstWordVertical(words[wordIndex], (int)wordIndex))
+                        if (InsertFirstWordVertical(words[wordIndex], wordIndex))
                             wordList.RemoveAt(wordList.Count - 1);
                     }
                 }
@@ -765,14 +765,14 @@ namespace puzzle_generator
                     if (maxCrossingWordResult.numSharedFields <= -1)
                         break;
 
-                    wordIndex = (UInt32)wordList[maxCrossingWordResult.listIndex];
+                    wordIndex = wordList[maxCrossingWordResult.listIndex];
 
                     if (maxCrossingWordResult.horizontal)
                         InsertWordAtPositionHorizontal(maxCrossingWordResult.x, maxCrossingWordResult.y, 
-                            words[wordIndex], (int)wordIndex);
+                            words[wordIndex], wordIndex);
                     else
                         InsertWordAtPositionVertical(maxCrossingWordResult.x, maxCrossingWordResult.y, 
-                            words[wordIndex], (int)wordIndex);
+                            words[wordIndex], wordIndex);
 
                     // Removes by list position, not by word index, so later entries shift down.
                     // listIndex is used only within this round.
@@ -1261,7 +1261,7 @@ namespace puzzle_generator
                 x = myBorderSize;
                 for (int i = 1; i < Width + 2 - 1; i++)
                 {
-                    Byte type = (Byte)((Byte)field[i, j].type & ((Byte)FieldType.arrow | (Byte)FieldType.htop | (Byte)FieldType.vtop));
+                    Byte type = (Byte)(field[i, j].type & ((Byte)FieldType.arrow | (Byte)FieldType.htop | (Byte)FieldType.vtop));
 
                     rFieldSrc.X = x + myFieldBorderSize;
                     rFieldSrc.Y = y + myFieldBorderSize;
@@ -1924,7 +1924,7 @@ namespace puzzle_generator
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString(), "I/O Error:", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex.Message, "I/O Error:", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         /// <summary>
@@ -1969,7 +1969,7 @@ namespace puzzle_generator
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString(), "I/O Error:", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex.Message, "I/O Error:", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             ShowLetters = oldShowLetters;
@@ -2021,7 +2021,7 @@ namespace puzzle_generator
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString(), "I/O Error:", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex.Message, "I/O Error:", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             ShowLetters = oldShowLetters;

@@ -148,7 +148,7 @@ namespace puzzle_generator
                     }
                     catch (Exception ioe) when (ioe is IOException || ioe is UnauthorizedAccessException)
                     {
-                        MessageBox.Show(ioe.Message.ToString(), "I/O Error:", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(ioe.Message, "I/O Error:", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
                 }
@@ -220,7 +220,7 @@ namespace puzzle_generator
             }
             catch (Exception ee)
             {
-                MessageBox.Show(ee.Message.ToString(),
+                MessageBox.Show(ee.Message,
                     "I/O Error:", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
