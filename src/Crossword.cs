@@ -2063,9 +2063,7 @@ namespace puzzle_generator
 
             ShowLetters = tempLetters;
 
-            bool morePages = pageNo < 2;
-
-            return morePages;
+            return pageNo < NumPrintPages;
         }
     }
 }

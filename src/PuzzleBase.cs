@@ -121,8 +121,7 @@ namespace puzzle_generator
 
         public virtual bool PrintPage(Graphics g, int pageNo, Rectangle marginBounds, bool stretchToFit, bool center, float dpi)
         {
-            bool lastPage = false;
-            return lastPage;
+            return false;
         }
 
         /// <summary>
