@@ -1807,15 +1807,15 @@ namespace puzzle_generator
             float titleY = 10;
             float boxX = 10;
             float boxY = 10;
-            float boxSize = 10;
+            float boxEndMargin = 10;
             float boxMargin = 2;
             float boxBorder = 2;
-            float textSize = 26;
-            float titleSize = 48;
+            float boxWidth = 26;
+            float boxHeight = 48;
             Color fillColor = Color.White;
-            Color fontColor = Color.Black;
-            Color borderColor = Color.Blue;
+            Color borderColor = Color.Black;
             Color titleColor = Color.Blue;
+            Color fontColor = Color.Blue;
             Font infoFont = new Font("Arial", 8, FontStyle.Regular);
             Font titleFont = new Font("Arial", 12, FontStyle.Bold);
 
@@ -1823,11 +1823,11 @@ namespace puzzle_generator
             float pixTitleY = titleY / 96.0f * Dpi;
             float pixBoxX = boxX / 96.0f * Dpi;
             float pixBoxY = boxY / 96.0f * Dpi;
-            float pixBoxSize = boxSize / 96.0f * Dpi;
+            float pixBoxEndMargin = boxEndMargin / 96.0f * Dpi;
             float pixBoxMargin = boxMargin / 96.0f * Dpi;
             float pixBoxBorder = boxBorder / 96.0f * Dpi;
-            float pixTextSize = textSize / 96.0f * Dpi;
-            float pixTitleSize = titleSize / 96.0f * Dpi;
+            float pixBoxWidth = boxWidth / 96.0f * Dpi;
+            float pixBoxHeight = boxHeight / 96.0f * Dpi;
 
             float pixFontX = pixBoxBorder * 0.52f;
             float pixWidth, pixHeight;
@@ -1839,10 +1839,10 @@ namespace puzzle_generator
             float pixTitleFont = (float)Math.Round(titleFont.Size / 96.0f * Dpi);
             Font scaledTitleFont = new Font(titleFont.FontFamily, pixTitleFont, titleFont.Style, titleFont.Unit, titleFont.GdiCharSet);
 
-            Pen pen = new Pen(fontColor, pixBoxBorder);
+            Pen pen = new Pen(borderColor, pixBoxBorder);
 
-            Brush brush = new SolidBrush(borderColor);
-            Brush brushFont = new SolidBrush(titleColor);
+            Brush brush = new SolidBrush(titleColor);
+            Brush brushFont = new SolidBrush(fontColor);
 
             int usedNum = 1;
 
@@ -1864,16 +1864,16 @@ namespace puzzle_generator
             }
 
             rField.Y = pixTitleY;
-            rField.Width = pixTextSize;
-            rField.Height = pixTitleSize;
+            rField.Width = pixBoxWidth;
+            rField.Height = pixBoxHeight;
 
             // The width is the left margin, the title, one box plus border per character, the
             // margins between boxes and a trailing margin. Example at 96 dpi, no title, 5
             // characters: 10 + 10 + 5*28 + 4*2 + 10 = 178 px.
             pixWidth = pixBoxX + ts.Width + pixTitleX +
-                solutionText.Length * (pixTextSize + pixBoxBorder) + 
-                (solutionText.Length - 1) * pixBoxMargin + pixBoxSize;
-            pixHeight = pixTitleY + pixTitleSize + pixBoxBorder + pixBoxY;
+                solutionText.Length * (pixBoxWidth + pixBoxBorder) + 
+                (solutionText.Length - 1) * pixBoxMargin + pixBoxEndMargin;
+            pixHeight = pixTitleY + pixBoxHeight + pixBoxBorder + pixBoxY;
 
             bmp = new Bitmap((int)Math.Round(pixWidth + 1), (int)Math.Round(pixHeight + 1));
             ig = Graphics.FromImage(bmp);
